@@ -112,13 +112,13 @@ namespace CR
             if (cached.ContainsKey(fileName))
             {
                 // A null entry means another caller is already loading this URL. Later callers
-                // poll every 10 ms until that load stores its result, so each URL is fetched only
-                // once per session.
-                while (cached[fileName] == null)
+                // poll every 10 ms until that load stores its texture, or drops the entry when it
+                // fails, so each URL is fetched once per session unless its load fails.
+                while (cached.TryGetValue(fileName, out var entry) && entry == null)
                 {
                     await Task.Delay(10);
                 }
-                return cached[fileName] as Texture2D;
+                return cached.GetValueOrDefault(fileName) as Texture2D;
             }
             else
             {
@@ -148,9 +148,9 @@ namespace CR
                 }
             }
             var texture = ((DownloadHandlerTexture)webRequest?.downloadHandler)?.texture;
-            // Even a failed load replaces the null placeholder here, so waiting callers stop
-            // polling and get null.
-            cached[fileName] = texture;
+            // A failed load drops the placeholder, so waiting callers stop polling and get null,
+            // and a later call tries the URL again.
+            if (texture != null) cached[fileName] = texture; else cached.Remove(fileName);
             return texture;
         }
 

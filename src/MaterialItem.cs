@@ -32,10 +32,10 @@ namespace CR
         [Newtonsoft.Json.JsonProperty("hint_img_url")]
         public string hint_img;
         [ImageUrl]
-        [Newtonsoft.Json.JsonProperty("hint_img_url")]
+        [Newtonsoft.Json.JsonProperty("position_img_url")]
         public string position_img;
         [ImageUrl]
-        [Newtonsoft.Json.JsonProperty("hint_img_url")]
+        [Newtonsoft.Json.JsonProperty("effect_img_url")]
         public string effect_img;
         public string requirement;
         [HideInInspector]

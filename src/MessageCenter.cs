@@ -43,9 +43,8 @@ namespace CR
         {
             if (msgEventList.ContainsKey(msg))
             {
-                // A listener that adds or removes a listener for this same key while being called
-                // changes the list and makes the foreach throw.
-                foreach (var listenerEvent in msgEventList[msg])
+                // Calls the listeners registered when the notice was sent.
+                foreach (var listenerEvent in msgEventList[msg].ToArray())
                 {
                     listenerEvent(data, sender);
                 }

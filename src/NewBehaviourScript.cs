@@ -34,10 +34,10 @@ public class NewBehaviourScript : MonoBehaviour,IRayCastObj
         
     }
 
-    public UnityEvent RayCastEvent { get; set; }
+    public UnityEvent RayCastEvent { get => rayCastEvent; set => rayCastEvent = value; }
 
     public void RayCast()
     {
-        
+        rayCastEvent.Invoke();
     }
 }

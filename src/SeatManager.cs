@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using QFramework;
 using UnityEngine;
@@ -9,8 +10,8 @@ namespace CR
     public class SeatManager : MonoSingleton<SeatManager>
     {
         /// <summary>
-        /// The id list per scene only grows. RemoveSeat never trims it, so it can list ids whose
-        /// Seat is gone.
+        /// The id list per scene. RemoveSeat drops a removed seat's id, so it lists only ids whose
+        /// Seat is registered.
         /// </summary>
         private Dictionary<Scene, List<long>> sceneSeats = new Dictionary<Scene, List<long>>();
 
@@ -53,6 +54,7 @@ namespace CR
             var tuple = new Tuple<Scene, long>(scene, seat.id);
 
             if (seats.ContainsKey(tuple)) seats.Remove(tuple);
+            if (sceneSeats.ContainsKey(scene)) sceneSeats[scene].Remove(seat.id);
         }
 
         public Seat GetSeat(Scene scene, long id)
