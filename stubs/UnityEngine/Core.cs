@@ -157,11 +157,10 @@ namespace UnityEngine
                     components[0] = new RectTransform { gameObject = this, position = transform.position, forward = transform.forward };
                 components.Add(component);
             }
-            for (var type = component.GetType(); type != typeof(Component); type = type.BaseType)
-                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (field.FieldType == typeof(Events.UnityEvent) && field.GetValue(component) == null
-                        && (field.IsPublic || field.IsDefined(typeof(SerializeField))))
-                        field.SetValue(component, new Events.UnityEvent());
+            foreach (var field in ScriptFields(component.GetType()))
+                if (field.FieldType == typeof(Events.UnityEvent) && field.GetValue(component) == null
+                    && (field.IsPublic || field.IsDefined(typeof(SerializeField))))
+                    field.SetValue(component, new Events.UnityEvent());
             Host.Call(component, "Awake");
             return component;
         }
@@ -182,11 +181,17 @@ namespace UnityEngine
         private static Component CopyFields(Component from, GameObject owner)
         {
             var to = (Component)Activator.CreateInstance(from.GetType(), true);
-            for (var type = from.GetType(); type != typeof(Component); type = type.BaseType)
-                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    field.SetValue(to, field.GetValue(from));
+            foreach (var field in ScriptFields(from.GetType())) field.SetValue(to, field.GetValue(from));
             to.gameObject = owner;
             return to;
+        }
+
+        /// <summary>The instance fields a component type declares below Component, where the engine keeps its own state.</summary>
+        private static IEnumerable<FieldInfo> ScriptFields(Type type)
+        {
+            for (; type != typeof(Component); type = type.BaseType)
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    yield return field;
         }
     }
 
