@@ -108,6 +108,13 @@ public class HttpHelperTests
         server.Routes[later] = (200, Png);
         Assert.Equal(3, (await HttpHelper.DownLoadTexture(server.Url + later)).width);
 
+        var text = Unique("text.png");
+        server.Routes[text] = (200, Utf8("<html>no image</html>"));
+        Assert.Null(await HttpHelper.DownLoadTexture(server.Url + text));
+        Assert.False(File.Exists(LocalFilePath.AssetsFolder + LocalFilePath.ImageFolder + Md5(server.Url + text)));
+        Assert.Null(await HttpHelper.DownLoadTexture(server.Url + text));
+        Assert.Equal(2, server.Seen(text).Count);
+
         var local = Path.Combine(Application.streamingAssetsPath, Unique(".png"));
         File.WriteAllBytes(local, Png);
         var sprite = await HttpHelper.GetSpriteFromStreamingAsset(local);

@@ -153,6 +153,11 @@ namespace UnityEngine.Networking
             {
                 downloadHandler?.Complete();
             }
+            if (result == Result.Success && downloadHandler?.error != null)
+            {
+                result = Result.DataProcessingError;
+                error = downloadHandler.error;
+            }
         }
 
         private async Task Fetch()
@@ -212,12 +217,15 @@ namespace UnityEngine.Networking
         }
     }
 
-    /// <summary>Keeps the received body in memory.</summary>
+    /// <summary>Keeps the received body in memory. A body it can't process ends the request in DataProcessingError.</summary>
     public class DownloadHandler : IDisposable
     {
         private readonly MemoryStream received = new MemoryStream();
 
         public bool isDone { get; private set; }
+
+        /// <summary>Why the received body could not be processed, null when it could.</summary>
+        public string error { get; protected set; }
 
         public byte[] data => received.ToArray();
 
@@ -251,7 +259,7 @@ namespace UnityEngine.Networking
             }
             catch (Exception e)
             {
-                Console.Error.WriteLine("Texture decode failed: " + e.Message);
+                error = "Texture decode failed: " + e.Message;
             }
         }
     }
