@@ -66,17 +66,19 @@ namespace CR
         {
             // The path is turned into a file URL, so it must be absolute.
             UnityWebRequest webRequest = UnityWebRequestTexture.GetTexture("file://" + path);
-            await webRequest.SendWebRequest();
+            try { await webRequest.SendWebRequest(); } catch (UnityWebRequestException) { }
             // Only connection errors are treated as failure here. Other non-success results still
             // reach the texture decode.
             if (webRequest.result == Result.ConnectionError)
             {
                 LogKit.E("GetSpriteFromStreamingAsset error: " + path + " " + webRequest.error);
+                webRequest.Dispose();
                 return null;
             }
             else
             {
                 Texture2D texture = DownloadHandlerTexture.GetContent(webRequest);
+                webRequest.Dispose();
                 // A pivot at Vector2.zero anchors the sprite at its bottom-left corner.
                 Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
                 return sprite;
@@ -148,6 +150,7 @@ namespace CR
                 }
             }
             var texture = ((DownloadHandlerTexture)webRequest?.downloadHandler)?.texture;
+            webRequest?.Dispose();
             // A failed load drops the placeholder, so waiting callers stop polling and get null,
             // and a later call tries the URL again.
             if (texture != null) cached[fileName] = texture; else cached.Remove(fileName);
@@ -170,6 +173,7 @@ namespace CR
                 }
             }
             var audio = ((DownloadHandlerAudioClip)webRequest?.downloadHandler)?.audioClip;
+            webRequest?.Dispose();
             return audio; 
         }
 
@@ -191,10 +195,11 @@ namespace CR
             {
                 webRequest.downloadHandler = new DownloadHandlerTexture();
             }
-            await webRequest.SendWebRequest();
+            try { await webRequest.SendWebRequest(); } catch (UnityWebRequestException) { }
             if (webRequest.result != Result.Success)
             {
                 LogKit.E(url + "    " + webRequest.error);
+                webRequest.Dispose();
                 return null;
             }
             return webRequest;
@@ -210,7 +215,7 @@ namespace CR
         {
             LogKit.I($"Post {url} {form}");
             UnityWebRequest webRequest = UnityWebRequest.Post(url, form);
-            webRequest.SetRequestHeader("Content-Type", "application/json");
+            webRequest.SetRequestHeader("Content-Type", form.headers["Content-Type"]);
             webRequest.SetRequestHeader("Authorization", "Bearer " + Token);
             if (headers != null)
             {
@@ -219,7 +224,7 @@ namespace CR
                     webRequest.SetRequestHeader(item.Key, item.Value);
                 }
             }
-            await webRequest.SendWebRequest();
+            try { await webRequest.SendWebRequest(); } catch (UnityWebRequestException) { }
             LogKit.I(webRequest.result);
             return webRequest;
         }
@@ -230,7 +235,7 @@ namespace CR
             {
                 using (UnityWebRequest webRequest = UnityWebRequest.Post(url, form))
                 {
-                    webRequest.SetRequestHeader("Content-Type", "application/json");
+                    webRequest.SetRequestHeader("Content-Type", form.headers["Content-Type"]);
                     webRequest.SetRequestHeader("Authorization", "Bearer " + Token);
                     return await HttpHelper.Send<T>(webRequest, null, resultAct);
                 }
@@ -268,8 +273,8 @@ namespace CR
         }
 
         /// <summary>
-        /// On success, resultAct receives the raw response text before deserialization. On
-        /// transport or HTTP failure, it receives the error string.
+        /// On success, resultAct receives the raw response text once it has deserialized. On
+        /// failure, it receives the server's "message" or the response text.
         /// </summary>
         private static async UniTask<T> Send<T>(UnityWebRequest webRequest, Dictionary<string, string> headers = null, Action<bool, long, string> resultAct = null)
         {
@@ -292,14 +297,15 @@ namespace CR
                 else
                 {
                     LogKit.I(webRequest.downloadHandler.text);
+                    T data = JsonConvert.DeserializeObject<T>(webRequest.downloadHandler.text);
                     resultAct?.Invoke(true, webRequest.responseCode, webRequest.downloadHandler.text);
-                    return JsonConvert.DeserializeObject<T>(webRequest.downloadHandler.text);
+                    return data;
                 }
             }
             catch (Exception e)
             {
-                // Reached when deserialization or the callback throws. The response text is reused
-                // to report a server "message" field when one is present.
+                // Reached when the request fails, or deserialization or the callback throws. The
+                // response text is reused to report a server "message" field when one is present.
                 var str = webRequest.downloadHandler.text;
                 LogKit.E($"code={webRequest.responseCode}  error={webRequest.error} text={str}");
                 if (!string.IsNullOrEmpty(str))
@@ -344,7 +350,7 @@ namespace CR
                     webRequest.SetRequestHeader(item.Key, item.Value);
                 }
             }
-            await webRequest.SendWebRequest();
+            try { await webRequest.SendWebRequest(); } catch (UnityWebRequestException) { }
             return webRequest;
         }
 
@@ -383,10 +389,11 @@ namespace CR
         public static async UniTask DownLoad(string url, string path)
         {
             UnityWebRequest request = UnityWebRequest.Head(url);
-            await request.SendWebRequest();
+            try { await request.SendWebRequest(); } catch (UnityWebRequestException) { }
             if (!string.IsNullOrEmpty(request.error))
             {
                 LogKit.E("获取下载的文件大小失败");
+                request.Dispose();
                 return;
             }
             // The HEAD request's Content-Length is the full size on the server. It is compared
@@ -450,15 +457,22 @@ namespace CR
             }
             if (File.Exists(filePath))
             {
-                var go = await AssetLoader.LoadModelFromFile(filePath);
-                CacheGO(url, go);
-                // The cached original stays inactive as a template. Every caller gets its own
-                // instantiated copy.
-                go.SetActive(false);
-                return GameObject.Instantiate(cachedGO[url]);
+                try
+                {
+                    var go = await AssetLoader.LoadModelFromFile(filePath);
+                    CacheGO(url, go);
+                    // The cached original stays inactive as a template. Every caller gets its own
+                    // instantiated copy.
+                    go.SetActive(false);
+                    return GameObject.Instantiate(cachedGO[url]);
+                }
+                catch (Exception e)
+                {
+                    LogKit.E(e);
+                }
             }
-            // If neither the download nor the disk produced a file, an empty GameObject is cached
-            // and returned. This stops waiting callers from polling forever.
+            // If neither the download nor the disk produced a file that loads, an empty GameObject
+            // is cached and returned. This stops waiting callers from polling forever.
             var gameObject = new GameObject();
             CacheGO(url, gameObject);
             return gameObject;
@@ -491,7 +505,7 @@ namespace CR
             form.AddField("password", pwd);
             using (UnityWebRequest webRequest = UnityWebRequest.Post(API.BASE_URL + "login", form))
             {
-                await webRequest.SendWebRequest();
+                try { await webRequest.SendWebRequest(); } catch (UnityWebRequestException) { }
                 if (webRequest.result != Result.Success)
                 {
                     LogKit.E(webRequest.error ?? "");

@@ -52,6 +52,8 @@ namespace CR
             // Matches on the seat's current id, so an id changed after registration leaves the old
             // entry in place.
             var tuple = new Tuple<Scene, long>(scene, seat.id);
+            // A seat that was never stored under this id, such as a duplicate, leaves the entry alone.
+            if (GetSeat(scene, seat.id) != seat) return;
 
             if (seats.ContainsKey(tuple)) seats.Remove(tuple);
             if (sceneSeats.ContainsKey(scene)) sceneSeats[scene].Remove(seat.id);

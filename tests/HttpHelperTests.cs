@@ -55,7 +55,7 @@ public class HttpHelperTests
         var refused = Unique("refused");
         server.Routes[refused] = (500, Utf8("boom"));
         Assert.Null(await HttpHelper.Get<IDNameData>(server.Url + refused, null, report));
-        Assert.Equal((false, 500L, "HTTP/1.1 500 Internal Server Error"), results.Last());
+        Assert.Equal((false, 500L, "boom"), results.Last());
 
         var wrong = Unique("wrong");
         server.Routes[wrong] = (200, Utf8("{\"message\":\"no \\u4f60 here\",\"data\":[]}"));
@@ -73,13 +73,17 @@ public class HttpHelperTests
         Assert.Equal("n", (await HttpHelper.Post<IDNameData>(server.Url + path, form)).name);
         using (var raw = await HttpHelper.Post(server.Url + path, form, new Dictionary<string, string> { ["X-Extra"] = "2" }))
             Assert.Equal(200, raw.responseCode);
-        Assert.All(server.Seen(path), r => Assert.Equal("a=1%202", r.Body));
+        Assert.All(server.Seen(path), r => Assert.Equal(("a=1%202", "application/x-www-form-urlencoded"), (r.Body, r.Headers["Content-Type"])));
         Assert.Equal("2", server.Seen(path).Last().Headers["X-Extra"]);
 
         (await HttpHelper.WebRequest("Get", server.Url + path)).Dispose();
         (await HttpHelper.WebRequest("Delete", server.Url + path)).Dispose();
         Assert.Null(await HttpHelper.WebRequest("Put", server.Url + path));
         Assert.Equal(new[] { "POST", "POST", "GET", "DELETE" }, server.Seen(path).Select(r => r.Method));
+        using (var missing = await HttpHelper.Post(server.Url + Unique("none"), form))
+            Assert.Equal(UnityEngine.Networking.UnityWebRequest.Result.ProtocolError, missing.result);
+        using (var missing = await HttpHelper.WebRequest("Get", server.Url + Unique("none")))
+            Assert.Equal(404, missing.responseCode);
     }
 
     private static async Task<Texture2D> LoadTexture(string url) => await HttpHelper.DownLoadTexture(url);
@@ -119,6 +123,7 @@ public class HttpHelperTests
         File.WriteAllBytes(local, Png);
         var sprite = await HttpHelper.GetSpriteFromStreamingAsset(local);
         Assert.Equal((3f, 2f), (sprite.rect.width, sprite.rect.height));
+        Assert.Null(await HttpHelper.GetSpriteFromStreamingAsset(local + ".gone"));
     }
 
     [Fact]
@@ -169,5 +174,8 @@ public class HttpHelperTests
         Assert.True(File.Exists(Path.Combine(Application.streamingAssetsPath, path)));
         Assert.Single(server.Seen(path), r => r.Method == "GET");
         Assert.Equal(0, (await HttpHelper.GetModel(server.Url + Unique("missing.gltf"))).transform.childCount);
+        var broken = Unique("broken.gltf");
+        server.Routes[broken] = (200, Utf8("no model"));
+        Assert.Equal(0, (await HttpHelper.GetModel(server.Url + broken)).transform.childCount);
     }
 }

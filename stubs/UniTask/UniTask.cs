@@ -81,12 +81,26 @@ namespace Cysharp.Threading.Tasks
 
     public static class UnityAsyncExtensions
     {
-        /// <summary>Lets `await request.SendWebRequest()` wait until the request is done.</summary>
+        /// <summary>
+        /// Lets `await request.SendWebRequest()` wait until the request is done. As in UniTask, a request that ends
+        /// in an error result throws UnityWebRequestException.
+        /// </summary>
         public static TaskAwaiter GetAwaiter(this UnityWebRequestAsyncOperation operation)
         {
             var done = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
-            operation.completed += _ => done.TrySetResult();
+            operation.completed += _ =>
+            {
+                if (operation.webRequest.result == UnityWebRequest.Result.Success) done.TrySetResult();
+                else done.TrySetException(new UnityWebRequestException(operation.webRequest));
+            };
             return done.Task.GetAwaiter();
+        }
+    }
+
+    public class UnityWebRequestException : Exception
+    {
+        public UnityWebRequestException(UnityWebRequest unityWebRequest) : base(unityWebRequest.error)
+        {
         }
     }
 }

@@ -57,6 +57,8 @@ namespace UnityEngine
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
 
         /// <summary>The fields urlencoded.</summary>
+        public Dictionary<string, string> headers => new Dictionary<string, string> { ["Content-Type"] = "application/x-www-form-urlencoded" };
+
         public byte[] data => Encoding.UTF8.GetBytes(string.Join("&",
             fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value))));
     }
@@ -113,7 +115,7 @@ namespace UnityEngine.Networking
         public static UnityWebRequest Post(string uri, WWWForm formData) => new UnityWebRequest(uri, "POST")
         {
             downloadHandler = new DownloadHandlerBuffer(),
-            uploadHandler = new UploadHandlerRaw(formData.data) { contentType = "application/x-www-form-urlencoded" }
+            uploadHandler = new UploadHandlerRaw(formData.data) { contentType = formData.headers["Content-Type"] }
         };
 
         public static UnityWebRequest Delete(string uri) => new UnityWebRequest(uri, "DELETE");
