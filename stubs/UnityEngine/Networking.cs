@@ -56,9 +56,9 @@ namespace UnityEngine
 
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
 
-        /// <summary>The fields urlencoded.</summary>
         public Dictionary<string, string> headers => new Dictionary<string, string> { ["Content-Type"] = "application/x-www-form-urlencoded" };
 
+        /// <summary>The fields urlencoded.</summary>
         public byte[] data => Encoding.UTF8.GetBytes(string.Join("&",
             fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value))));
     }
