@@ -52,15 +52,15 @@ namespace CR
             //获取当前本机时间  
             System.DateTime currentDateTime = System.DateTime.Now;
             //当天零点
-            System.DateTime sTartDateTime = currentDateTime.Date;
+            System.DateTime startDateTime = currentDateTime.Date;
 
-            System.TimeSpan diff = currentDateTime - sTartDateTime;
+            System.TimeSpan diff = currentDateTime - startDateTime;
             //时间戳  
-            long unixTimestamp = diff.Ticks / 1000;
+            long timestamp = diff.Ticks / 1000;
             // Counts 100 µs steps since local midnight, at most 864,000,000, so the int cast
             // cannot overflow. Values restart every day, and two calls within the same 100 µs
             // return the same number.
-            return (int)unixTimestamp;
+            return (int)timestamp;
         }
     }
 }
