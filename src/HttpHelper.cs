@@ -44,7 +44,7 @@ namespace CR
         /// <summary>
         /// Characters removed from URL-derived file names before they are used as local paths.
         /// </summary>
-        private static string[] strList = new string[] { " ", "/", "\"", @"\", @"\/", ":", "*", "?", "<", ">", "|", "\r\n" };
+        private static string[] illegalFileNameParts = new string[] { " ", "/", "\"", @"\", @"\/", ":", "*", "?", "<", ">", "|", "\r\n" };
         private static IAssetLoader assetLoader;
 
         /// <summary>
@@ -406,19 +406,19 @@ namespace CR
             //斷點續傳 
             download.downloadHandler = new DownloadHandlerFile(path, true);
             var fileInfo = new FileInfo(path);
-            var oldLenth = (ulong)fileInfo.Length;
-            LogKit.I("文件总共大小:" + oldLenth + ",totalLength=" + totalLength);
-            download.SetRequestHeader("Range", "bytes=" + oldLenth + "-");
+            var oldLength = (ulong)fileInfo.Length;
+            LogKit.I("文件总共大小:" + oldLength + ",totalLength=" + totalLength);
+            download.SetRequestHeader("Range", "bytes=" + oldLength + "-");
             // When the local file already has at least the full length, no GET is sent and the
             // request is only disposed.
-            if (oldLenth < totalLength)
+            if (oldLength < totalLength)
             {
                 download.SendWebRequest();
                 while (!download.isDone)
                 {
                     // Progress counts bytes that were already on disk. For example, 400 old bytes
                     // plus 100 new bytes out of 1000 gives 0.5.
-                    var progress = (double)((download.downloadedBytes + oldLenth) / (double)totalLength);
+                    var progress = (double)((download.downloadedBytes + oldLength) / (double)totalLength);
                     LogKit.I("下载进度" + progress);
                     await Task.Delay(1);
                 }
@@ -532,7 +532,7 @@ namespace CR
 
         private static string CheckFileName(string fileName)
         {
-            foreach (var str in strList)
+            foreach (var str in illegalFileNameParts)
             {
                 fileName = fileName.Replace(str, "");
             }
@@ -541,12 +541,12 @@ namespace CR
         /// <summary>
         /// 对字符串进行MD5加密
         /// </summary>
-        /// <param name="filePath">要加密的字符串</param>
+        /// <param name="input">要加密的字符串</param>
         /// <returns>加密后的MD5值</returns>
-        private static string GetMd5Hash(string filePath)
+        private static string GetMd5Hash(string input)
         {
             // 创建MD5对象
-            byte[] output = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(filePath));
+            byte[] output = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(input));
             // 将加密后的结果转化为字符串
             StringBuilder str = new StringBuilder();
             foreach (byte item in output)
