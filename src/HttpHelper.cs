@@ -95,7 +95,7 @@ namespace CR
             Sprite sprite = null;
             if (texture != null)
             {
-                sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0, 0));
+                sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), Vector2.zero);
             }
             return sprite;
         }
@@ -215,7 +215,7 @@ namespace CR
         {
             LogKit.I($"Post {url} {form}");
             UnityWebRequest webRequest = UnityWebRequest.Post(url, form);
-            webRequest.SetRequestHeader("Content-Type", form.headers["Content-Type"]);
+            webRequest.SetRequestHeader(API.HttpContentType, form.headers[API.HttpContentType]);
             webRequest.SetRequestHeader("Authorization", "Bearer " + Token);
             if (headers != null)
             {
@@ -235,7 +235,7 @@ namespace CR
             {
                 using (UnityWebRequest webRequest = UnityWebRequest.Post(url, form))
                 {
-                    webRequest.SetRequestHeader("Content-Type", form.headers["Content-Type"]);
+                    webRequest.SetRequestHeader(API.HttpContentType, form.headers[API.HttpContentType]);
                     webRequest.SetRequestHeader("Authorization", "Bearer " + Token);
                     return await HttpHelper.Send<T>(webRequest, null, resultAct);
                 }
@@ -257,7 +257,7 @@ namespace CR
             {
                 try
                 {
-                    webRequest.SetRequestHeader("Content-Type", "application/json;charset=utf-8");
+                    webRequest.SetRequestHeader(API.HttpContentType, "application/json;charset=utf-8");
                     webRequest.SetRequestHeader("Authorization", "Bearer " + Token);
                     byte[] bodyRaw = Encoding.UTF8.GetBytes(json);
                     webRequest.uploadHandler = new UploadHandlerRaw(bodyRaw);
@@ -341,7 +341,7 @@ namespace CR
                 default:
                     return default;
             }
-            webRequest.SetRequestHeader("Content-Type", "application/json");
+            webRequest.SetRequestHeader(API.HttpContentType, "application/json");
             webRequest.SetRequestHeader("Authorization", "Bearer " + Token);
             if (headers != null)
             {
@@ -360,7 +360,7 @@ namespace CR
             {
                 try
                 {
-                    webRequest.SetRequestHeader("Content-Type", "application/json");
+                    webRequest.SetRequestHeader(API.HttpContentType, "application/json");
                     webRequest.SetRequestHeader("Authorization", "Bearer " + Token);
                     return await HttpHelper.Send<T>(webRequest, headers, resultAct);
                 }
@@ -418,7 +418,7 @@ namespace CR
                 {
                     // Progress counts bytes that were already on disk. For example, 400 old bytes
                     // plus 100 new bytes out of 1000 gives 0.5.
-                    var progress = (double)((download.downloadedBytes + oldLength) / (double)totalLength);
+                    var progress = (download.downloadedBytes + oldLength) / (double)totalLength;
                     LogKit.I("下载进度" + progress);
                     await Task.Delay(1);
                 }
@@ -503,7 +503,7 @@ namespace CR
 
             form.AddField("mobile", uName);
             form.AddField("password", pwd);
-            using (UnityWebRequest webRequest = UnityWebRequest.Post(API.BASE_URL + "login", form))
+            using (UnityWebRequest webRequest = UnityWebRequest.Post(API.BASE_URL + API.LOGIN, form))
             {
                 try { await webRequest.SendWebRequest(); } catch (UnityWebRequestException) { }
                 if (webRequest.result != Result.Success)
