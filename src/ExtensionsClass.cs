@@ -181,7 +181,7 @@ namespace CR
                 return code;
             }
 
-            return 400;
+            return DataChannelErrorCode.Error;
         }
 
         public static string GetRequestFunction(this JObject jObject)
@@ -207,9 +207,9 @@ namespace CR
             for (int i = 0; i < total; i++)
             {
                 int start = i * chunkSize;
-                int end = Math.Min(chunkSize, self.Length - start);
+                int length = Math.Min(chunkSize, self.Length - start);
 
-                chunks[i] = self.Substring(start, end);
+                chunks[i] = self.Substring(start, length);
             }
 
             return chunks;
