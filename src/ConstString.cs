@@ -151,8 +151,7 @@ namespace CR
             System.Reflection.FieldInfo[] fields = typeof(H5Component).GetFields();
             // This returns field names, not values. For example joystick gives "joystick", which
             // matches only because each constant is named after its value.
-            string[] array = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(fields, info => info.Name));
-            return array;
+            return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(fields, info => info.Name));
         }
     }
 
